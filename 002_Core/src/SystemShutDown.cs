@@ -76,7 +76,7 @@ namespace Core
 			Storage.WeeklyAction[day] = TypeOfShutDown;
 		}
 		public static ShutDownType GetShutDownType(){
-			if(Init.GetScheduleType() == ScheduleType.Nightly)
+			if(Init.GetScheduleType() == ScheduleType.Daily)
 				return Storage.ShutDownAction;
 			if(Init.GetScheduleType() == ScheduleType.Specific)
 				return Storage.ShutDownAction;

@@ -39,7 +39,7 @@ namespace Core
 			ShutDownDate=(DateTime.Now).ToShortDateString() + " " + time;
 
 			Storage.ShutDownDT= DateTime.Parse(ShutDownDate);
-
+			DataRead();
 		}
 		public static void SetShutDownDateTimeSpecific(string date,string time)
 		{
@@ -130,6 +130,7 @@ namespace Core
 				{
 					return true;
 				}
+				return false;
 			}
 			//GET CURRENT DATE
 			//GET SHUTDOWN DATE
