@@ -89,7 +89,7 @@ int IsWindowVisible(Window window)
 
 int GetWindowText(Window window, char *text, int count)
 {
-	if (!begin() || count < 1)
+	if (count < 1 || !begin())
 		return 0;
 	window_text(window, text, count);
 	end();
@@ -98,7 +98,7 @@ int GetWindowText(Window window, char *text, int count)
 
 int GetClassName(Window window, char *text, int count)
 {
-	if (!begin() || count < 1)
+	if (count < 1 || !begin())
 		return 0;
 	window_class(window, text, count);
 	end();
@@ -130,7 +130,7 @@ Window FindWindow(const char *class_name, const char *title)
 
 int SetForegroundWindow(Window window)
 {
-	if (!begin() || !window)
+	if (!window || !begin())
 		return 0;
 	XRaiseWindow(display, window);
 	XSetInputFocus(display, window, RevertToParent, CurrentTime);
