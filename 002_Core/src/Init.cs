@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
@@ -60,6 +61,7 @@ namespace Core
 			if(ReadRegistry()==true && File.Exists(GetScriptLocation()))
 			{
 				IFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new ScriptBinder();
 				Stream ReadFile = new FileStream(GetScriptLocation(),
 					
 					FileMode.Open,FileAccess.Read,FileShare.Read);
@@ -205,5 +207,22 @@ namespace Core
 
 		
 
+		/// <summary>
+		/// A script file brings back the settings' own types alone; any other type in it is refused,
+		/// so that its content can make no other object.
+		/// </summary>
+		private class ScriptBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type[] allowed = { typeof(Storage), typeof(ScheduleType), typeof(ShutDownType), typeof(ASaveType), typeof(SaveAppsForm.WinStruct), typeof(ArrayList) };
+				foreach(Type type in allowed)
+				{
+					if(type.FullName == typeName)
+						return type;
+				}
+				throw new SerializationException("The script file holds a type that is not a setting: " + typeName);
+			}
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Threading;
 using Core;
 using Xunit;
@@ -85,6 +86,10 @@ namespace SOLRADEX.Tests
 			Init.ReadData();
 			Assert.Equal(other, Init.GetScriptLocation());
 			Assert.Equal(ScheduleType.Specific, Init.GetScheduleType());
+
+			Storage.WhiteList.Add(new Version(1, 0));
+			Init.WriteData();
+			Assert.Throws<SerializationException>(() => Init.ReadData());
 		}
 
 		[Fact]
