@@ -80,6 +80,10 @@ namespace Core{
 			SnoozeTimer = (DateTime)info.GetValue("SnoozeTimer",typeof(DateTime));
 			SoundAlarm = (bool)info.GetValue("SoundAlarm",typeof(bool));
 			WavPath = (String)info.GetValue("WavPath",typeof(String));
+			// Files saved before PreventShutDown was kept have no such entry, and still open.
+			foreach(SerializationEntry entry in info)
+				if(entry.Name == "PreventShutDown")
+					PreventShutDown = (bool)entry.Value;
 			PreventRestart = (bool)info.GetValue("PreventRestart",typeof(bool));
 			ShutDownPeriod = (DateTime)info.GetValue("ShutDownPeriod",typeof(DateTime));
 			NextRestartTime = (DateTime)info.GetValue("NextRestartTime",typeof(DateTime));
@@ -128,6 +132,7 @@ namespace Core{
 			info.AddValue("SnoozeTimer",SnoozeTimer);
 			info.AddValue("SoundAlarm",SoundAlarm);
 			info.AddValue("WavPath",WavPath);
+			info.AddValue("PreventShutDown",PreventShutDown);
 			info.AddValue("PreventRestart",PreventRestart);
 			info.AddValue("ShutDownPeriod",ShutDownPeriod);
 			info.AddValue("NextRestartTime",NextRestartTime);

@@ -49,13 +49,21 @@ namespace SOLRADEX.Tests
 		}
 
 		[Fact]
-		public void CancelOnTheWarningStopsTheShutdown()
+		public void CancelOnTheWarningStopsTheShutdownOnlyWhereTheSavedSettingSaysSo()
 		{
 			Storage.DisplayWarningDlg = true;
 			Storage.WarningTimer = DateTime.Today.AddSeconds(10);
+			Storage.PreventShutDown = true;
+			Init.WriteData();
+			Storage.PreventShutDown = false;
+			Init.ReadData();
 			using(new Dialogs(form => Click(form, "Cancel")))
 				SystemShutDown.ShutDown();
 			Assert.Empty(Recorded(1));
+			Storage.PreventShutDown = false;
+			using(new Dialogs(form => Click(form, "Cancel")))
+				SystemShutDown.ShutDown();
+			Assert.Equal(new[] { Wmi + "1" }, Recorded(2));
 		}
 
 		[Theory]
