@@ -163,6 +163,8 @@ namespace Core{
 		private string Encode(string str){
 			string s = "";
 			char c;
+			if(str == null)
+				return null;
 			for(int i=0;i<str.Length;i++){
 				c = (char)~ str[i];
 				s+= c.ToString();

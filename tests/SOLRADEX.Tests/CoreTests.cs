@@ -75,6 +75,10 @@ namespace SOLRADEX.Tests
 			Assert.Equal("secret", Storage.Password);
 			Assert.Equal(ScheduleType.Specific, Init.GetScheduleType());
 			Assert.False(Init.GetTestMode());
+			Storage.Password = null;
+			Init.WriteData();
+			Init.ReadData();
+			Assert.Null(Storage.Password);
 
 			string other = Path.Combine(Dir, "other.solradex");
 			File.Copy(Script, other, true);
