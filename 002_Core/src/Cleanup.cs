@@ -144,7 +144,7 @@ namespace Core
 
 				// The log entry is written whenever the path is long enough, even if the delete
 				// above failed.
-				if(Cookies.Length > 10)
+				if(Cookies != null && Cookies.Length > 10)
 				{
 					log.WriteLogEntry(SOLRADEXCoreHeader + "Cookies deleted - " + Cookies);
 				}
@@ -165,7 +165,7 @@ namespace Core
 					// Nothing to do here
 				}
 
-				if(History.Length > 10)
+				if(History != null && History.Length > 10)
 				{
 					log.WriteLogEntry(SOLRADEXCoreHeader + "Internet history deleted - " + History);
 				}
@@ -186,7 +186,7 @@ namespace Core
 					// Nothing to do here
 				}
 
-				if(InternetCache.Length > 10)
+				if(InternetCache != null && InternetCache.Length > 10)
 				{
 					log.WriteLogEntry(SOLRADEXCoreHeader + "Internet cache cleared - " + InternetCache);
 				}
@@ -207,7 +207,7 @@ namespace Core
 					// Nothing to do here
 				}
 
-				if(Recent.Length > 10)
+				if(Recent != null && Recent.Length > 10)
 				{
 					log.WriteLogEntry(SOLRADEXCoreHeader + "Recent document histroy cleared - " + Recent);
 				}
@@ -230,13 +230,15 @@ namespace Core
 		}
 
 		/// <summary>
-		/// Reads the four cleanup folders from the machine-wide key. A value that is absent keeps
-		/// whatever the field held before, which is null on first use.
+		/// Reads the four cleanup folders from the machine-wide key. A value, or the key, that is
+		/// absent keeps whatever the field held before, which is null on first use.
 		/// </summary>
 		private static void ReadRegistry()
 		{
 			RegistryKey Reg = Registry.LocalMachine;
 			Reg = Reg.OpenSubKey("Software\\Brightwave Labs");
+			if(Reg == null)
+				return;
 			object Temp = Reg.GetValue("Cookies");
 			object Temp1 = Reg.GetValue("History");
 			object Temp2 = Reg.GetValue("InternetCache");
@@ -261,6 +263,7 @@ namespace Core
 			{
 				Recent = Temp3.ToString();
 			}
+			Reg.Close();
 		}
 	}
 }

@@ -156,6 +156,13 @@ namespace SOLRADEX.Tests
 			Assert.True(File.Exists(program + ".ran"));
 			Assert.Equal(6, File.ReadAllLines(Log).Length);
 			Assert.Contains("shell32 SHEmptyRecycleBin c:\\|1|" + Path.Combine(Dir, "Trash"), Recorded());
+
+			Registry.LocalMachine.DeleteSubKeyTree("Software\\Brightwave Labs");
+			Cleanup.Cookies = Cleanup.History = Cleanup.InternetCache = Cleanup.Recent = null;
+			Cleanup.SetRecycleBin(false);
+			Cleanup.SetRunApp(false);
+			Cleanup.DoCleanUp();
+			Assert.Equal(6, File.ReadAllLines(Log).Length);
 		}
 
 		[Theory]
