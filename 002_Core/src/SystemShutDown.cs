@@ -204,7 +204,13 @@ namespace Core
 													SystemShutDown.FHibernate();
 												break;
 					case ShutDownType.Remote:	//remote shutdown
-												Remote.RemoteShutDown();
+												if(Init.GetTestMode())
+												{
+													System.Windows.Forms.MessageBox.Show("Force Remote Shutdown");
+													break;
+												}
+												else
+													Remote.RemoteShutDown();
 												break;
 					case ShutDownType.SwitchUser:  //Fast User Switch
 												if(Init.GetTestMode())

@@ -193,7 +193,7 @@ namespace SOLRADEX.Tests
 		}
 
 		[Fact]
-		public void TestModeNamesTheActionInAMessageBoxButTheForcedRemoteRuns()
+		public void TestModeNamesTheActionInAMessageBoxAndRunsNone()
 		{
 			Init.SetTestMode(true);
 			Remote.SetRemoteSystem("pc-daily");
@@ -208,8 +208,9 @@ namespace SOLRADEX.Tests
 				Assert.Equal("Force Hibernate", box);
 				SystemShutDown.SetShutDownType(ShutDownType.Remote);
 				SystemShutDown.ShutDown();
+				Assert.Equal("Force Remote Shutdown", box);
 			}
-			Assert.Equal(new[] { "remote ShutDownRemoteSystem pc-daily|This PC will be Shutdown...|30|1|0" }, Recorded(1));
+			Assert.Empty(Recorded(1));
 		}
 
 		[Fact]
