@@ -56,8 +56,8 @@ namespace Core
 		{
 			if(Init.GetScheduleType()==ScheduleType.Daily)
 			{
-				//IF COMPUTER NAME IS BLANK THEN RETURN
-				if(Storage.RemoteSystem.Length==0)return;
+				//IF COMPUTER NAME IS BLANK OR NOT SET THEN RETURN
+				if(string.IsNullOrEmpty(Storage.RemoteSystem))return;
 
 				ShutDownRemoteSystem(Storage.RemoteSystem,
 					Storage.RemoteWarning,
@@ -114,8 +114,8 @@ namespace Core
 		}
 		private static void RemoteShutDownWeekly()
 		{
-			//IF COMPUTER NAME IS BLANK THEN RETURN
-			if(Storage.RemoteSystemWeekly[datetime.GetDay()].Length==0)return;
+			//IF COMPUTER NAME IS BLANK OR NOT SET THEN RETURN
+			if(string.IsNullOrEmpty(Storage.RemoteSystemWeekly[datetime.GetDay()]))return;
 
 			ShutDownRemoteSystem(Storage.RemoteSystemWeekly[datetime.GetDay()],
 				Storage.RemoteWarningWeekly[datetime.GetDay()],

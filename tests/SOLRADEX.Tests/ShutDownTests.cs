@@ -220,6 +220,7 @@ namespace SOLRADEX.Tests
 			Remote.SetRemoteSystem("pc-daily");
 			Remote.AbortRemote();
 			Init.SetScheduleType(ScheduleType.Weekly);
+			Remote.RemoteShutDown();
 			Remote.SetRemoteSystemWeekly(datetime.GetDay(), "pc-today");
 			Remote.SetRemoteWarningWeekly(datetime.GetDay(), "Bye today");
 			Remote.SetRemoteTimeOutWeekly(datetime.GetDay(), 60);
