@@ -117,9 +117,9 @@ namespace Core
             string WMIPath = string.Empty;
             ManagementScope scope = null;
 
-            string myIP = GetIPAdress();
+            IPAddress[] myIPs = Dns.GetHostEntry(Environment.MachineName).AddressList;
 
-            if ((string.Compare(myIP, ipAddress, true) == 0))
+            if (Array.Exists(myIPs, myIP => string.Compare(myIP.ToString(), ipAddress, true) == 0))
                 remote = false;
 
             ConnectionOptions options = new ConnectionOptions();
@@ -140,13 +140,14 @@ namespace Core
 
             ObjectQuery objQuery = new ObjectQuery("SELECT * FROM Win32_OperatingSystem");
 
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, objQuery);
-            ManagementObjectCollection result = searcher.Get();
-
-            foreach (ManagementObject obj in result)
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, objQuery))
+            using (ManagementObjectCollection result = searcher.Get())
             {
-                obj.Scope.Options.EnablePrivileges = true;
-                obj.InvokeMethod("Win32Shutdown", inParams);
+                foreach (ManagementObject obj in result)
+                {
+                    obj.Scope.Options.EnablePrivileges = true;
+                    obj.InvokeMethod("Win32Shutdown", inParams);
+                }
             }
         }
 

@@ -58,11 +58,14 @@ namespace System.Management
 		}
 	}
 
-	public class ManagementObjectCollection : ArrayList
+	public class ManagementObjectCollection : ArrayList, IDisposable
 	{
+		public void Dispose()
+		{
+		}
 	}
 
-	public class ManagementObjectSearcher
+	public class ManagementObjectSearcher : IDisposable
 	{
 		private ManagementScope scope;
 		private ObjectQuery query;
@@ -86,6 +89,10 @@ namespace System.Management
 				result.Add(os);
 			}
 			return result;
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 }
