@@ -31,8 +31,8 @@ namespace Core
 			{
 				string tmp_script_location = GetScriptLocation();
 				
-				tmp_script_location = tmp_script_location.Replace(".solradex",""); 
-				// Loose the .solradex
+				tmp_script_location = Path.GetDirectoryName(Path.GetFullPath(tmp_script_location)); 
+				// Keep the folder that the file goes in
 
 				if(!Directory.Exists(tmp_script_location))
 				{
@@ -46,9 +46,14 @@ namespace Core
 					FileMode.Create,FileAccess.Write,FileShare.None);
 			    
 			    
-				formatter.Serialize(SaveFile,MyStorage);
-                
-				SaveFile.Close();
+				try
+				{
+					formatter.Serialize(SaveFile,MyStorage);
+				}
+				finally
+				{
+					SaveFile.Close();
+				}
 				
 				WriteRegistry();
                 
@@ -66,8 +71,14 @@ namespace Core
 					
 					FileMode.Open,FileAccess.Read,FileShare.Read);
 					
-				MyStorage = (Storage)formatter.Deserialize(ReadFile);
-				ReadFile.Close();
+				try
+				{
+					MyStorage = (Storage)formatter.Deserialize(ReadFile);
+				}
+				finally
+				{
+					ReadFile.Close();
+				}
 				datetime.DataRead();
 			}
 			else
@@ -145,6 +156,8 @@ namespace Core
 			
 			
 			RegistryKeyAppName.SetValue("Script",GetScriptLocation());
+			RegistryKeyAppName.Close();
+			RegistryLM.Close();
 			
 			
 		}
@@ -165,6 +178,7 @@ namespace Core
 				//OPEN THAT SCRIPT FILE
 				//RETURN TRUE IF EVERYTHING WORKED OUT
 				object o = RegistryLM.GetValue("Script");
+				RegistryLM.Close();
 				
 				if(o!=null)
 				{
