@@ -63,6 +63,7 @@ namespace Core{
 				return false;
 			theCounter = new PerformanceCounter(Storage.objectName,Storage.counterName,Storage.instanceName);
 			// hook up the ontimedevent method, it runs every second
+			aTimer.Elapsed-=new ElapsedEventHandler(Counters.OnTimedEvent);
 			aTimer.Elapsed+=new ElapsedEventHandler(Counters.OnTimedEvent);
 			aTimer.AutoReset=true;
 			aTimer.Start();
@@ -136,6 +137,7 @@ namespace Core{
                     // The duration is in seconds and the interval in milliseconds. For example, a
                     // duration of 30 gives 30000 ms.
                     DurationTimer.Interval = GetDuration() * 1000;
+                    DurationTimer.Elapsed -= new ElapsedEventHandler(Counters.OnDurationEvent);
                     DurationTimer.Elapsed += new ElapsedEventHandler(Counters.OnDurationEvent);
                     // The duration timer fires once. ShutDown is raised only if no tick in between
                     // found the condition false.

@@ -90,20 +90,21 @@ namespace Core{
 			{
 				PreventReboot.ReadRegistry();
 				
-				PreventRestart playnice = new PreventRestart();
-
-				playnice.LastShutdownDate.Text = PreventReboot.DateTimeOfShutDown.ToShortDateString();
-				playnice.LastShutdownTime.Text = PreventReboot.DateTimeOfShutDown.ToShortTimeString();
-				playnice.NextRestartDate.Text = PreventReboot.NextRebootTime.ToShortDateString();
-				playnice.NextRestartTime.Text = PreventReboot.NextRebootTime.ToShortTimeString();
-				
-				// if it is past the time next shutdown is allowed
-				// shutdown again is FALSE
-				if(testtime.CompareTo(PreventReboot.NextRebootTime) > 0)
-					return false;
-				else{
-					playnice.ShowDialog();
-					return true;
+				using(PreventRestart playnice = new PreventRestart())
+				{
+					playnice.LastShutdownDate.Text = PreventReboot.DateTimeOfShutDown.ToShortDateString();
+					playnice.LastShutdownTime.Text = PreventReboot.DateTimeOfShutDown.ToShortTimeString();
+					playnice.NextRestartDate.Text = PreventReboot.NextRebootTime.ToShortDateString();
+					playnice.NextRestartTime.Text = PreventReboot.NextRebootTime.ToShortTimeString();
+					
+					// if it is past the time next shutdown is allowed
+					// shutdown again is FALSE
+					if(testtime.CompareTo(PreventReboot.NextRebootTime) > 0)
+						return false;
+					else{
+						playnice.ShowDialog();
+						return true;
+					}
 				}
 			}//end if PreventReboot is enabled
 			return false;
@@ -122,6 +123,8 @@ namespace Core{
 			mykey.SetValue("TimeOfShutDown",datetime.GetTime());
 			mykey.SetValue("ShutDownPeriod",PreventReboot.GetShutDownPeriod());
 			mykey.SetValue("NextRestartTime",GetNextRestartTime());
+			mykey.Close();
+			root.Close();
 		}
 		
 		public static void ClearRegistry(){
@@ -133,6 +136,8 @@ namespace Core{
 			mykey.DeleteValue("TimeOfShutDown",false);
 			mykey.DeleteValue("ShutDownPeriod",false);
 			mykey.DeleteValue("NextRestartTime",false);
+			mykey.Close();
+			root.Close();
 		}
 		
 		// Reads the Regsitry, and loads the static variables of DateTimeOfShutDown, 
@@ -174,6 +179,7 @@ namespace Core{
 				datetimevalue = DateTime.Now.ToShortDateString()+ " "+shp.ToString();
 				PreventReboot.ShutDownPeriod = DateTime.Parse(datetimevalue);
 			}//end if shutdown period is set
+			root.Close();
 			
 		}//End readregistry method
 	}//end preventreboot class
