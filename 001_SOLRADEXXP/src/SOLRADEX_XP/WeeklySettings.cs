@@ -593,6 +593,7 @@ namespace SOLRADEX_XP
 				// outside -32768 to 32767.
 				Core.Remote.SetRemoteTimeOutWeekly(0,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void TuesdayOptions_Click(object sender, System.EventArgs e)
@@ -609,6 +610,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(1,Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(1,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void WednesdayOptions_Click(object sender, System.EventArgs e)
@@ -625,6 +627,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(2,Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(2,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void ThursdayOptions_Click(object sender, System.EventArgs e)
@@ -641,6 +644,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(3,Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(3,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void FridayOptions_Click(object sender, System.EventArgs e)
@@ -657,6 +661,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(4,Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(4,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void SaturdayOptions_Click(object sender, System.EventArgs e)
@@ -673,6 +678,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(5,Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(5,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		/// <summary>
@@ -692,6 +698,7 @@ namespace SOLRADEX_XP
 				Core.Remote.SetRemoteWarningWeekly(6, Options.WarningMsg.Text.ToString());
 				Core.Remote.SetRemoteTimeOutWeekly(6,Decimal.ToInt16(Options.TimeOut.Value));
 			}
+			Options.Dispose();
 		}
 
 		private void Help_Click(object sender, System.EventArgs e)
