@@ -7,9 +7,9 @@ namespace Core
 {
 	/// <summary>
 	/// Warns that the PC is about to be shut down and counts down the time that TimeRemaining
-	/// shows. OK, or the end of the count, lets the shutdown go on; Cancel stops it where
-	/// Storage.PreventShutDown is set; Snooze hides the dialog for the snooze time and then closes
-	/// it with SnoozeRequested set, so that the caller shows it again.
+	/// shows. OK, or the end of the count, lets the shutdown go on; Cancel stops it; Snooze hides
+	/// the dialog for the snooze time and then closes it with SnoozeRequested set, so that the
+	/// caller shows it again.
 	/// </summary>
 	public class Warning : System.Windows.Forms.Form
 	{
@@ -150,6 +150,8 @@ namespace Core
 
 		private void Warning_Load(object sender, System.EventArgs e)
 		{
+			// Only the Cancel button opts out; a window closed any other way lets the shutdown go on.
+			Storage.PreventShutDown = false;
 			if(Storage.SoundAlarm)
 			{
 				Alarm = new SoundPlayer(Storage.WavPath);
@@ -171,6 +173,7 @@ namespace Core
 
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
+			Storage.PreventShutDown = true;
 			this.DialogResult = DialogResult.Cancel;
 		}
 

@@ -49,21 +49,19 @@ namespace SOLRADEX.Tests
 		}
 
 		[Fact]
-		public void CancelOnTheWarningStopsTheShutdownOnlyWhereTheSavedSettingSaysSo()
+		public void CancelOnTheWarningStopsTheShutdownWhateverTheSavedSetting()
 		{
 			Storage.DisplayWarningDlg = true;
 			Storage.WarningTimer = DateTime.Today.AddSeconds(10);
-			Storage.PreventShutDown = true;
-			Init.WriteData();
-			Storage.PreventShutDown = false;
-			Init.ReadData();
-			using(new Dialogs(form => Click(form, "Cancel")))
-				SystemShutDown.ShutDown();
+			foreach(bool saved in new[] { false, true })
+			{
+				Storage.PreventShutDown = saved;
+				Init.WriteData();
+				Init.ReadData();
+				using(new Dialogs(form => Click(form, "Cancel")))
+					SystemShutDown.ShutDown();
+			}
 			Assert.Empty(Recorded(1));
-			Storage.PreventShutDown = false;
-			using(new Dialogs(form => Click(form, "Cancel")))
-				SystemShutDown.ShutDown();
-			Assert.Equal(new[] { Wmi + "1" }, Recorded(2));
 		}
 
 		[Theory]
