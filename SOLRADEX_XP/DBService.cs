@@ -10,8 +10,8 @@ public enum ServiceControlAccessRights
   QueryLockStatus = 0x0010, /* Required to call the QueryServiceLockStatus function to retrieve the lock status information for the database. */
   ModifyBootConfig = 0x0020, /* Required to call the NotifyBootConfigStatus function. */
   /// <summary>
-  /// AllAccess is 0x3F from the six rights plus 0xF0000, the same bits as StandardRightsRequired,
-  /// giving 0xF003F.
+  /// AllAccess is 0x3F from the six rights plus StandardRightsRequired (0xF0000), giving
+  /// 0xF003F.
   /// </summary>
   AllAccess = ServiceControlAccessRights.Connect |
               ServiceControlAccessRights.CreateService |
@@ -19,7 +19,7 @@ public enum ServiceControlAccessRights
               ServiceControlAccessRights.Lock |
               ServiceControlAccessRights.QueryLockStatus |
               ServiceControlAccessRights.ModifyBootConfig |
-              0xF0000,
+              ServiceControlAccessRights.StandardRightsRequired,
   StandardRightsRequired = 0xF0000
 }
 
