@@ -16,7 +16,6 @@ namespace Core{
 		static private bool DurationTimerStarted=false;
 		static private bool ShutDown=false;
 		static private bool CounterTestConidtion=false;
-        static private bool temp = false;
 
 		//  Counters -Constructor
 		public Counters(){}
@@ -171,7 +170,6 @@ namespace Core{
 			// ShutDown stays true until StopCounter or a failed tick resets it. TimeToShutDown is
 			// polled for it.
 			ShutDown = true;
-			temp=true;
 		}
 		
 		//returns a value, use of the set up resource as a string

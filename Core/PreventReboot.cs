@@ -81,7 +81,6 @@ namespace Core{
 		 * 		will be displayed.
 		 */
 		public static bool ShutDownAgain(){
-			TimeSpan oneday = new TimeSpan(1,0,0,0,0);
 			// Time Now
 			DateTime testtime = DateTime.Now;
 			

@@ -554,7 +554,6 @@ namespace SOLRADEX_XP
 		private void DisplayVisibleWindowsDetails ()
 		{
 			Core.SaveAppsForm SaveForm = new Core.SaveAppsForm ();
-			Core.SaveAppsForm.WinStruct WinInfo = new Core.SaveAppsForm.WinStruct ();
 
 			SaveForm.UseOnlyVisibleWindows = true;
 			SaveForm.ASaveTimer = false;
@@ -702,10 +701,8 @@ namespace SOLRADEX_XP
 		/// </summary>
 		private void AddSelItemWhiteList ()
 		{
-			ListViewItem sourceItem = new ListViewItem ();
-			sourceItem = lvVisibleApps.SelectedItems[0];
-			ListViewItem newItem = new ListViewItem ();
-			newItem = (ListViewItem)sourceItem.Clone ();
+			ListViewItem sourceItem = lvVisibleApps.SelectedItems[0];
+			ListViewItem newItem = (ListViewItem)sourceItem.Clone ();
 			lvWhite.Items.Add (newItem);
 			RemoveClass (newItem.SubItems[1].Text.ToString ());
 		}
@@ -715,10 +712,8 @@ namespace SOLRADEX_XP
 		/// </summary>
 		private void AddSelItemBlackList ()
 		{
-			ListViewItem sourceItem = new ListViewItem ();
-			sourceItem = lvVisibleApps.SelectedItems[0];
-			ListViewItem newItem = new ListViewItem ();
-			newItem = (ListViewItem)sourceItem.Clone ();
+			ListViewItem sourceItem = lvVisibleApps.SelectedItems[0];
+			ListViewItem newItem = (ListViewItem)sourceItem.Clone ();
 			lvBlack.Items.Add (newItem);
 			RemoveClass (newItem.SubItems[1].Text.ToString ());
 		}
@@ -778,7 +773,6 @@ namespace SOLRADEX_XP
 		/// </summary>
 		private void BringToForeground ()
 		{
-			int Index = lvVisibleApps.SelectedItems[0].Index;
 			IntPtr Handle;
 			ListViewItem item = lvVisibleApps.SelectedItems[0];
 			Handle = UnManagedMethods.FindWindow (item.SubItems[1].Text.ToString (), item.Text.ToString ());			
